@@ -65,6 +65,7 @@ public class AdManager : MonoBehaviour
             case ShowResult.Skipped:
                 panel.SetActive(false);
                 videoFail.SetActive(true);
+                Time.timeScale = 1;
                 Invoke("RemoveRewardedVid", 2.5f);
 
 

@@ -42,7 +42,7 @@ public class LevelSelection : MonoBehaviour
             PlayerPrefs.SetInt("UnlockedLevels", unlockedLevels);
         }
 
-        for (int j = 0; j < unlockedLevels; j++)
+        for (int j = 0; j < StaticVariables.MaxLevels; j++)
         {
             if (j < unlockedLevels)
             {
