@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
     public GameObject ControlBtn;
     public GameObject RewardAdScreen;
     public GameObject TargetPanel;
-    int val = 0;
+    int nextControl = 0;
     public Sprite SoundOn;
     public Sprite SoundOff;
     public Sprite Steering;
@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour
         admob.Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_AD_UNIT_ID", "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID");
         admob.Admob.Instance().loadInterstitial();
 
-        val = 0;
+        nextControl = 0;
 
         Time.timeScale = 1;
 
@@ -356,14 +356,14 @@ public class GameManager : MonoBehaviour
 
     public void changeControl()
     {
-        if (val == 0)
+        if (nextControl == 0)
         {
             ControlBtn.GetComponent<Image>().sprite = Tilt;
             GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
             GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
             StaticVariables.SteerControlActive = false;
         }
-        else if (val == 1)
+        else if (nextControl == 1)
         {
             ControlBtn.GetComponent<Image>().sprite = Steering;
             GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
@@ -378,10 +378,10 @@ public class GameManager : MonoBehaviour
             StaticVariables.SteerControlActive = true;
         }
 
-        val++;
-        if (val == 3)
+        nextControl++;
+        if (nextControl == 3)
         {
-            val = 0;
+            nextControl = 0;
         }
     }
 
