@@ -36,7 +36,7 @@ public class CarCollisionManager : MonoBehaviour
     public void CarNextPointON()
     {
         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
-        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.childCount).transform.GetChild(0).gameObject.SetActive(false);
+        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.parkingPointIndex).transform.GetChild(0).gameObject.SetActive(false);
         Invoke("CurrentPointDisable", 2f);
     }
 
@@ -72,33 +72,33 @@ public class CarCollisionManager : MonoBehaviour
     {
         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 
-        StaticVariables.childCount++;
+        StaticVariables.parkingPointIndex++;
 
         GameManagerScript.GameControlsEnable();
 
         if(StaticVariables.levelId < 16)
         {
-            if(StaticVariables.childCount == 1)
+            if(StaticVariables.parkingPointIndex == 1)
             {
                 StaticVariables.lastParkingPoint = true;
             }
         }
         if (StaticVariables.levelId > 15)
         {
-            if (StaticVariables.childCount == 2)
+            if (StaticVariables.parkingPointIndex == 2)
             {
                 StaticVariables.lastParkingPoint = true;
             }
         }
 
-        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.childCount).gameObject.SetActive(true);
+        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.parkingPointIndex).gameObject.SetActive(true);
         StaticVariables.ParkingCollisionCount = 0;
     }
 
     void CurrentPointDisable()
     {
 
-        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.childCount).gameObject.SetActive(false);
+        ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.parkingPointIndex).gameObject.SetActive(false);
 
         GameManagerScript.GameControlsDisable();
 
@@ -117,7 +117,7 @@ public class CarCollisionManager : MonoBehaviour
         }
         else
         {
-            ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.childCount).transform.GetChild(0).gameObject.SetActive(false);
+            ParkingPoint[StaticVariables.levelId - 1].transform.GetChild(StaticVariables.parkingPointIndex).transform.GetChild(0).gameObject.SetActive(false);
         }
 
 

@@ -17,7 +17,7 @@ public class StaticVariables : MonoBehaviour
 
     public static bool lastParkingPoint;
     public static bool isParked;
-    public static int childCount;
+    public static int parkingPointIndex;
     public static bool AutoSelectLevel;
     // Use this for initialization
     void Start()
@@ -42,7 +42,7 @@ public class StaticVariables : MonoBehaviour
         ParkingCollisionCount = 0;
         lastParkingPoint = false;
         isParked = false;
-        childCount = 0;
+        parkingPointIndex = 0;
         AutoSelectLevel = false;
     }
 
