@@ -9,8 +9,8 @@ public class RaycastDownward : MonoBehaviour
     // Use this for initialization
     public RaycastHit hit;
     bool isParked;
-    int boolCount;
-    bool ParkingCollided = true;
+    int parkedFrameCount;
+    bool canCountParking = true;
 
     void Start()
     {
@@ -24,13 +24,13 @@ public class RaycastDownward : MonoBehaviour
     {
         if (StaticVariables.isParked)
         {
-            boolCount++;
-            if(boolCount == 4)
+            parkedFrameCount++;
+            if(parkedFrameCount == 4)
             {
                 StaticVariables.isParked = false;
             }
             
-            ParkingCollided = true;
+            canCountParking = true;
         }
     
 
@@ -39,10 +39,10 @@ public class RaycastDownward : MonoBehaviour
 
             Debug.DrawLine(transform.position, hit.point, Color.cyan);
 
-            if (hit.collider.gameObject.tag == "ParkingPoint" && ParkingCollided)
+            if (hit.collider.gameObject.tag == "ParkingPoint" && canCountParking)
             {
 
-                ParkingCollided = false;
+                canCountParking = false;
                 StaticVariables.ParkingCollisionCount++;
                 if (StaticVariables.ParkingCollisionCount == 4)
                 {
