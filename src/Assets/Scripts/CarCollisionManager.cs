@@ -60,7 +60,7 @@ public class CarCollisionManager : MonoBehaviour
 
     void Failed()
     {
-        StaticVariables.GameOverFall = true;
+        StaticVariables.GameOverFail = true;
     }
 
     void GameComplete()

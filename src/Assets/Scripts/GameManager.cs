@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        if (StaticVariables.targetTime < 0 || StaticVariables.GameOverFall)
+        if (StaticVariables.targetTime < 0 || StaticVariables.GameOverFail)
         {
 
             if (!StaticVariables.isGameOver)

@@ -10,7 +10,7 @@ public class StaticVariables : MonoBehaviour
     public static bool isGameOver, isLevelCompleted;
     public static int SelectionIndex;
     public static bool SteerControlActive;
-    public static bool GameOverFall;
+    public static bool GameOverFail;
     public static bool SoundToggle = true;
     public static bool audioMute;
     public static int ParkingCollisionCount;
@@ -38,7 +38,7 @@ public class StaticVariables : MonoBehaviour
         isGameOver = false;
 		isLevelCompleted = false;
 		SteerControlActive = true;
-		GameOverFall = false;
+		GameOverFail = false;
         ParkingCollisionCount = 0;
         lastParkingPoint = false;
         isParked = false;
